@@ -1,0 +1,19 @@
+namespace GoogleMobileAds.Api {
+  /// <summary>
+  /// Gender.
+  /// </summary>
+  public enum Gender {
+    /// <summary>
+    /// Unknown.
+    /// </summary>
+    Unknown = 0,
+    /// <summary>
+    /// Male.
+    /// </summary>
+    Male = 1,
+    /// <summary>
+    /// Female.
+    /// </summary>
+    Female = 2
+  }
+}
