@@ -115,7 +115,9 @@ public class gameplaY_gui : MonoBehaviour {
 		mainsource.PlayOneShot (btn_sound);
 		PlayerPrefs.SetInt ("levelcompleted", 1);
 		index++;
+		PlayerPrefs.SetInt ("LevelNum", index);
 		pause_state = true;
+		UnityEngine.Application.LoadLevel (SceneManager.GetActiveScene ().name);
 	}
 	public void resume_game(){
 		mainsource.PlayOneShot (btn_sound);
