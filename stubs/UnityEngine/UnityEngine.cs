@@ -105,8 +105,12 @@ namespace UnityEngine {
 			keys.Clear ();
 		}
 
+		internal static IEnumerable<Component> Active () {
+			return Objects.Where (g => g.activeInHierarchy).SelectMany (g => g.components);
+		}
+
 		static List<MonoBehaviour> Live () {
-			return Objects.Where (g => g.activeInHierarchy).SelectMany (g => g.components).OfType<MonoBehaviour> ().Where (b => b.enabled).ToList ();
+			return Active ().OfType<MonoBehaviour> ().Where (b => b.enabled).ToList ();
 		}
 	}
 
@@ -123,7 +127,7 @@ namespace UnityEngine {
 		}
 
 		public static T FindObjectOfType<T> () where T : Object {
-			return Engine.Objects.Where (g => g.activeInHierarchy).SelectMany (g => g.components).OfType<T> ().FirstOrDefault ();
+			return Engine.Active ().OfType<T> ().FirstOrDefault ();
 		}
 	}
 
