@@ -53,16 +53,15 @@ public class JobTests {
 
 	[Fact]
 	public void SoundAndMusicAreSavedAsPairsAndRestoredOnTheNextLoad () {
+		Func<(int, int, int, int)> keys = () => (PlayerPrefs.GetInt ("volumeon"), PlayerPrefs.GetInt ("volumeoff"), PlayerPrefs.GetInt ("musicvolon"), PlayerPrefs.GetInt ("musicvoloff"));
+		Func<Mainmenu_script, (bool, bool, float, bool, bool, float)> toggles = menu => (menu.sound_on.activeSelf, menu.sound_off.activeSelf, menu.mainsource.volume, menu.music_on.activeSelf, menu.music_off.activeSelf, menu.menubg.volume);
 		Run ("Mainmenu_script soundvol_off", "Mainmenu_script musicvol_off");
-		Assert.Equal ((0, 1, 0, 1), (PlayerPrefs.GetInt ("volumeon"), PlayerPrefs.GetInt ("volumeoff"), PlayerPrefs.GetInt ("musicvolon"), PlayerPrefs.GetInt ("musicvoloff")));
+		Assert.Equal ((0, 1, 0, 1), keys ());
 		Program.Start ();
-		var menu = Get<Mainmenu_script> ();
-		Assert.Equal ((false, true, 0f), (menu.sound_on.activeSelf, menu.sound_off.activeSelf, menu.mainsource.volume));
-		Assert.Equal ((false, true, 0f), (menu.music_on.activeSelf, menu.music_off.activeSelf, menu.menubg.volume));
+		Assert.Equal ((false, true, 0f, false, true, 0f), toggles (Get<Mainmenu_script> ()));
 		Run ("Mainmenu_script soundvol_on", "Mainmenu_script musicvol_on");
-		Assert.Equal ((1, 0, 1, 0), (PlayerPrefs.GetInt ("volumeon"), PlayerPrefs.GetInt ("volumeoff"), PlayerPrefs.GetInt ("musicvolon"), PlayerPrefs.GetInt ("musicvoloff")));
-		Assert.Equal ((true, false, 1f), (menu.sound_on.activeSelf, menu.sound_off.activeSelf, menu.mainsource.volume));
-		Assert.Equal ((true, false, 1f), (menu.music_on.activeSelf, menu.music_off.activeSelf, menu.menubg.volume));
+		Assert.Equal ((1, 0, 1, 0), keys ());
+		Assert.Equal ((true, false, 1f, true, false, 1f), toggles (Get<Mainmenu_script> ()));
 	}
 
 	[Fact]
