@@ -15,9 +15,9 @@ public class cube_restrict : MonoBehaviour {
 
 
 	void Update () {
-		// Euler angles come back as 0 to 360, so a slight upward tilt reads near 360, not as a
+		// Euler angles come back as 0 to 360; DeltaAngle reads a slight upward tilt near 360 as a
 		// negative number.
-		Camera.main.transform.localEulerAngles = new Vector3 (Mathf.Clamp(Camera.main.transform.localEulerAngles.x, minx, maxx), 0, 0);
+		Camera.main.transform.localEulerAngles = new Vector3 (Mathf.Clamp(Mathf.DeltaAngle (0, Camera.main.transform.localEulerAngles.x), minx, maxx), 0, 0);
 
 	}
 }

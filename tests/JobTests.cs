@@ -275,5 +275,9 @@ public class JobTests {
 		camera.localEulerAngles = new Vector3 (10, 40, 3);
 		Run ("wait 0");
 		Assert.Equal ("(10, 0, 0)", camera.localEulerAngles.ToString ());
+		Get<cube_restrict> ().minx = -10;
+		camera.localEulerAngles = new Vector3 (-5, 0, 0);
+		Run ("wait 0");
+		Assert.Equal ("(355, 0, 0)", camera.localEulerAngles.ToString ());
 	}
 }

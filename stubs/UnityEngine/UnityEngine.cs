@@ -311,6 +311,14 @@ namespace UnityEngine {
 		public static float Clamp01 (float value) {
 			return Clamp (value, 0, 1);
 		}
+
+		/// <summary>
+		/// The shortest turn from current to target, in -180 to 180.
+		/// </summary>
+		public static float DeltaAngle (float current, float target) {
+			float delta = ((target - current) % 360 + 360) % 360;
+			return delta > 180 ? delta - 360 : delta;
+		}
 	}
 
 	public class Camera : Behaviour {
