@@ -282,7 +282,7 @@ namespace UnityEngine {
 			set { setAngles = new Vector3 (Wrap (value.x), Wrap (value.y), Wrap (value.z)); }
 		}
 
-		static float Wrap (float angle) {
+		internal static float Wrap (float angle) {
 			return (angle % 360 + 360) % 360;
 		}
 	}
@@ -316,7 +316,7 @@ namespace UnityEngine {
 		/// The shortest turn from current to target, in -180 to 180.
 		/// </summary>
 		public static float DeltaAngle (float current, float target) {
-			float delta = ((target - current) % 360 + 360) % 360;
+			float delta = Transform.Wrap (target - current);
 			return delta > 180 ? delta - 360 : delta;
 		}
 	}
