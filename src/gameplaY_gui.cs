@@ -72,8 +72,7 @@ public class gameplaY_gui : MonoBehaviour {
 
 		Debug.Log ("Level Passed: " + PlayerPrefs.GetInt ("LevelsUnlocked"));
 
-		// Bows unlock only when the count exactly hits these thresholds, so a bow unlocks only
-		// when one of these exact values is reached.
+		// Bows unlock only when the count exactly hits one of these thresholds.
 		if (PlayerPrefs.GetInt ("LevelsUnlocked") == 6) {
 			PlayerPrefs.SetInt ("bow1", 1);
 		} else if (PlayerPrefs.GetInt ("LevelsUnlocked") == 11) {
