@@ -8,13 +8,13 @@ using Xunit;
 [assembly: CollectionBehavior (DisableTestParallelization = true)]
 
 /// <summary>
-/// Each job of the game, driven through the example's scenes and typed lines from a fresh MainMenu.
+/// Each part of the game, driven through the example's scenes and typed lines from a fresh MainMenu.
 /// </summary>
-public class JobTests {
+public class GameTests {
 
 	readonly StringWriter output = new StringWriter ();
 
-	public JobTests () {
+	public GameTests () {
 		Console.SetOut (output);
 		PlayerPrefs.DeleteAll ();
 		Program.Start ();
